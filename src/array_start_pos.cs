@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class array_start_pos : MonoBehaviour {
+	
+	public Transform[] array_enemy_pos;
+	public int[] level_elements;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class guns : MonoBehaviour {
+	
+	public int this_weapon_no;
+}
