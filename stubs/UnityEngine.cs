@@ -177,7 +177,7 @@ namespace UnityEngine
 				forward = (point - position) * (1 / length);
 		}
 
-		internal bool under(GameObject root) => gameObject == root || parent != null && parent.under(root);
+		internal bool under(GameObject root) => ReferenceEquals(gameObject, root) || parent is Transform p && p.under(root);
 	}
 
 	public struct Vector3
