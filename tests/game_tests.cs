@@ -276,7 +276,6 @@ public class game_tests
 		}
 		launch();
 		Assert.Equal(1, count("unity_ads_calling shows an interstitial"));
-		Engine.Clear();
 		Program.load(1);
 		read_date.dev_release = false;
 		log.GetStringBuilder().Clear();
