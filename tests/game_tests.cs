@@ -31,6 +31,15 @@ public class game_tests
 			Engine.Frame(1 / 30f);
 	}
 
+	// Adds T to a new object, its fields set before its Awake runs, as the scene file would.
+	static void build<T>(Action<T> set) where T : Component, new()
+	{
+		GameObject g = new GameObject(typeof(T).Name);
+		g.SetActive(false);
+		set(g.AddComponent<T>());
+		g.SetActive(true);
+	}
+
 	public static int count(string text) => log.ToString().Split(text).Length - 1;
 
 	[Fact]
@@ -245,18 +254,12 @@ public class game_tests
 	public void amazon_links_and_iphone_overriding_both()
 	{
 		launch();
-		GameObject store = new GameObject("amazon links");
-		store.SetActive(false);
-		store.AddComponent<links>().plate_form = links.game_for.amazon;
-		store.SetActive(true);
+		build<links>(l => l.plate_form = links.game_for.amazon);
 		Assert.StartsWith("amzn://apps/android?p=", links.rate_us_link);
 		Application.platform = RuntimePlatform.IPhonePlayer;
 		foreach (links.game_for platform in new[] { links.game_for.android, links.game_for.amazon })
 		{
-			store = new GameObject("iphone links");
-			store.SetActive(false);
-			store.AddComponent<links>().plate_form = platform;
-			store.SetActive(true);
+			build<links>(l => l.plate_form = platform);
 			Assert.Equal("itms-apps://itunes.apple.com/app/id0000000000", links.rate_us_link);
 			Assert.Equal("itms-apps://itunes.apple.com/app/id0000000000", links.more_games_link1);
 		}
@@ -268,10 +271,7 @@ public class game_tests
 		foreach (string date in new[] { "2999-01-01", DateTime.Today.ToString("yyyy-MM-dd") })
 		{
 			read_date.dev_release = false;
-			GameObject release = new GameObject("release");
-			release.SetActive(false);
-			release.AddComponent<read_date>().release_date = date;
-			release.SetActive(true);
+			build<read_date>(r => r.release_date = date);
 			Assert.Equal(date != "2999-01-01", read_date.dev_release);
 		}
 		launch();
