@@ -11,9 +11,8 @@ public class Wave_manager : MonoBehaviour {
     void Update() {
     }
     public void enable_next_wave() {
-        int lenght = wave.Length;
         // Once all waves are used, or none exist, each call only sets waves_completed.
-        if (wave.Length == 0 || lenght <= wave_count) {
+        if (wave.Length == 0 || wave.Length <= wave_count) {
             GameManager.waves_completed = true;
             return;
         }
